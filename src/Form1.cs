@@ -372,10 +372,9 @@ namespace STCFG
         }
         private void Combobox1_Update() {
             String[] ports = GetDeviceNames();
-            // GetDeviceNames returns either a new array or null. This reference comparison
-            // therefore differs whenever ports exist, and the list is rebuilt and reset to the
-            // prompt on every click.
-            if (ports != NowPorts) {
+            // GetDeviceNames returns either a new array or null, so the names are compared. The
+            // list is rebuilt and reset to the prompt only when a port appears or goes away.
+            if ((ports == null) != (NowPorts == null) || (ports != null && !ports.SequenceEqual(NowPorts))) {
                 NowPorts = ports;
                 comboBox1.Items.Clear();
                 comboBox1.Items.Add(Properties.Resources.Str_SelectCOM);
