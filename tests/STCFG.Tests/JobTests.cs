@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -218,6 +219,47 @@ namespace STCFG.Tests
                 Assert.Equal(" ", grid[1, 1].Value);
                 Assert.False(grid.Rows[9].Visible);
                 Assert.False(Ui.Get<GroupBox>(ui.Form, "groupBox3").Visible);
+            }
+        }
+    
+        [Fact]
+        public void LanguageSwitchOpensTheWindowInJapaneseAndBack()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentUICulture;
+            try
+            {
+                using (Ui ui = new Ui())
+                {
+                    Ui.Get<ComboBox>(ui.Form, "comboBox2").SelectedIndex = 2;
+                    Form1 japanese = Application.OpenForms.OfType<Form1>().Last();
+                    Assert.False(ui.Form.Visible);
+                    Assert.Equal("下限停止位置 (mm)", japanese.dataGridView1[0, 3].Value);
+                    Assert.Equal("読込", Ui.Get<Button>(japanese, "buttonUpload").Text);
+
+                    Ui.Get<ComboBox>(japanese, "comboBox2").SelectedIndex = 1;
+                    Form1 english = Application.OpenForms.OfType<Form1>().Last();
+                    Assert.Equal("Lower stop position (mm)", english.dataGridView1[0, 3].Value);
+                    Assert.Equal("Upload", Ui.Get<Button>(english, "buttonUpload").Text);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentUICulture = culture;
+            }
+        }
+
+        [Fact]
+        public void NoAnswerEndsInTheTimeoutMessage()
+        {
+            using (Device device = new Device())
+            using (Ui ui = new Ui())
+            {
+                ui.ChoosePort("COM3");
+                device.Signal("STOP");
+                ui.Click("buttonUpload");
+                Assert.Equal(Resources.Str_Msg5, ui.WaitMessage());
+                ui.WaitIdle();
+                Assert.Equal("", ui.Form.textBox1.Text);
             }
         }
     }
