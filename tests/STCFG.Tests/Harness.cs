@@ -96,6 +96,9 @@ namespace STCFG.Tests
         {
             WaitUntil(() => { lock (Messages) { return Messages.Count >= count; } });
             WaitUntil(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"));
+            // A user's next click comes later than the timer's last step after the box.
+            Stopwatch settle = Stopwatch.StartNew();
+            WaitUntil(() => settle.ElapsedMilliseconds > 200);
             lock (Messages)
             {
                 return Messages[count - 1];
@@ -155,6 +158,10 @@ namespace STCFG.Tests
             watcher.Join();
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
             {
+                if (f is Form1)
+                {
+                    Get<System.Timers.Timer>(f, "timer").Stop();
+                }
                 f.Dispose();
             }
         }
