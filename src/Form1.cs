@@ -929,11 +929,13 @@ namespace STCFG
                 if (crc[0] == 0 && crc[1] == 0) {
                     switch (QueryState) {
                     case QueryNo.qUpload1:
-                        mod.Response_Upload1();
+                        // The replies that fill the grids run on the UI thread, which owns them, as
+                        // every other control write from this timer thread does.
+                        Invoke(new Callback1(mod.Response_Upload1));
                         QueryState = QueryNo.qUpload2;
                         break;
                     case QueryNo.qUpload2:
-                        mod.Response_Upload2();
+                        Invoke(new Callback1(mod.Response_Upload2));
                         QueryState =  QueryNo.qNone;
                         break;
                     case QueryNo.qDownload1:
@@ -957,7 +959,7 @@ namespace STCFG
                         QueryState =  QueryNo.qNone;
                         break;
                     case QueryNo.qMonStart:
-                        mod.Response_MonStart();
+                        Invoke(new Callback1(mod.Response_MonStart));
                         QueryState =  QueryNo.qMonWait;
                         // The next monitor poll is timed from this reply, not from the request.
                         MonTimer = tick10ms;
