@@ -28,10 +28,18 @@ namespace STCFG.Tests
 
         public Ui()
         {
+            // Form1's communication state is static: a test that failed mid-exchange must not hand
+            // it on to the next one.
+            foreach (FieldInfo field in typeof(Form1).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+            {
+                field.SetValue(null, Activator.CreateInstance(field.FieldType));
+            }
             Form = new Form1();
             Form.Show();
             watcher = new Thread(Watch) { IsBackground = true };
             watcher.Start();
+            // A user clicks on a window already drawn, not while it is still being drawn.
+            Settle();
         }
 
         public static T Get<T>(object o, string name)
@@ -89,16 +97,40 @@ namespace STCFG.Tests
         {
             object port = Get<object>(Form, "serialPort1");
             WaitUntil(() => !(bool)port.GetType().GetProperty("IsOpen").GetValue(port));
+            Settle();
+        }
+
+        /// <summary>
+        /// A user's next click comes later than the timer's ticks that were already under way when
+        /// the port closed or a message box went.
+        /// </summary>
+        private static void Settle()
+        {
+            Stopwatch settle = Stopwatch.StartNew();
+            WaitUntil(() => settle.ElapsedMilliseconds > 200);
+        }
+
+        /// <summary>Application.OpenForms, which the timer's message boxes change as it is read.</summary>
+        private static Form[] OpenForms()
+        {
+            while (true)
+            {
+                try
+                {
+                    return Application.OpenForms.Cast<Form>().ToArray();
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
         }
 
         /// <summary>Waits for the count-th message box to be answered and gone.</summary>
         public string WaitMessage(int count = 1)
         {
             WaitUntil(() => { lock (Messages) { return Messages.Count >= count; } });
-            WaitUntil(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "MessageBoxForm"));
-            // A user's next click comes later than the timer's last step after the box.
-            Stopwatch settle = Stopwatch.StartNew();
-            WaitUntil(() => settle.ElapsedMilliseconds > 200);
+            WaitUntil(() => !OpenForms().Any(f => f.GetType().Name == "MessageBoxForm"));
+            Settle();
             lock (Messages)
             {
                 return Messages[count - 1];
@@ -113,16 +145,7 @@ namespace STCFG.Tests
             while (running)
             {
                 Thread.Sleep(50);
-                Form[] forms;
-                try
-                {
-                    forms = Application.OpenForms.Cast<Form>().ToArray();
-                }
-                catch (InvalidOperationException)
-                {
-                    continue;
-                }
-                foreach (Form f in forms.Where(f => f.Visible && !seen.Contains(f)))
+                foreach (Form f in OpenForms().Where(f => f.Visible && !seen.Contains(f)))
                 {
                     if (f.GetType().Name == "MessageBoxForm")
                     {
@@ -154,14 +177,15 @@ namespace STCFG.Tests
 
         public void Dispose()
         {
+            foreach (Form1 f in OpenForms().OfType<Form1>())
+            {
+                Get<System.Timers.Timer>(f, "timer").Stop();
+            }
+            Settle();
             running = false;
             watcher.Join();
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+            foreach (Form f in OpenForms())
             {
-                if (f is Form1)
-                {
-                    Get<System.Timers.Timer>(f, "timer").Stop();
-                }
                 f.Dispose();
             }
         }
