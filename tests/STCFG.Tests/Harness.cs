@@ -110,7 +110,7 @@ namespace STCFG.Tests
             WaitUntil(() => settle.ElapsedMilliseconds > 200);
         }
 
-        /// <summary>Application.OpenForms, which the timer's message boxes change as it is read.</summary>
+        /// <summary>Application.OpenForms, which the UI thread may change while the watcher reads it.</summary>
         private static Form[] OpenForms()
         {
             while (true)
