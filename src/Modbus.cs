@@ -454,8 +454,8 @@ namespace STCFG
 			}
 			for (int i = 0; i < 10; i++)
 			{
-				// Ten signed tenths follow the 28 counter bytes, starting at offset 33.
-				double num3 = (double)((sbyte)form1.ReceiveData[33 + i * 2] << 8 | (int)form1.ReceiveData[34 + i * 2]);
+				// Ten signed tenths follow the 28 counter bytes, starting at offset 31.
+				double num3 = (double)((sbyte)form1.ReceiveData[31 + i * 2] << 8 | (int)form1.ReceiveData[32 + i * 2]);
 				form1.DiagData2[i] = num3 / 10.0;
 			}
 		}

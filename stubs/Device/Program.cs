@@ -274,7 +274,7 @@ namespace Device
 					}
 					for (int i = 0; i < 10; i++)
 					{
-						reg[35 + i] = (ushort)((total == 0) ? 0 : binTicks[i] * 1000 / total);
+						reg[34 + i] = (ushort)((total == 0) ? 0 : binTicks[i] * 1000 / total);
 					}
 					// Auto setup runs 3 s, then finds the stop positions from the stroke (register 143).
 					if (reg[149] == 1 && ++asTicks >= 30)

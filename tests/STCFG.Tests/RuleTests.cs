@@ -99,8 +99,8 @@ namespace STCFG.Tests
                 Array.Clear(data, 0, data.Length);
                 data[4] = 5;
                 data[6] = 1;
-                data[33] = 0xFF;
-                data[34] = 0xFF;
+                data[31] = 0xFF;
+                data[32] = 0xFF;
                 mod.Response_DiagRead();
                 Assert.Equal(0x00010005u, ui.Form.DiagData1[0]);
                 Assert.Equal(-0.1, ui.Form.DiagData2[0]);
