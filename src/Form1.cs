@@ -982,6 +982,7 @@ namespace STCFG
                         }
                         else {
                             QueryState = QueryNo. qASWait;
+                            ASTimer = tick10ms;
                         }
                         break;
                     case QueryNo.qASCancel:
@@ -1088,8 +1089,8 @@ namespace STCFG
                             ComClose();
                         }
                         else if (MessageReqExist == 2) {// Upload Changed
-                            ASCancelButtonFalse();
                             MessageResultWaiting = 1;
+                            ASCancelButtonFalse();
                             if ((DialogResult)MessageBox.Show(MessageReq, Properties.Resources.Str_Msg7, MessageBoxButtons.OK, MessageBoxIcon.Information) == DialogResult.OK) {
                                 MessageResultWaiting = 0;
                                 MessageReqExist = 0;
@@ -1099,8 +1100,8 @@ namespace STCFG
                             }
                         }
                         else if (MessageReqExist == 3) { // AS Check Error
-                            ASCancelButtonFalse();
                             MessageResultWaiting = 1;
+                            ASCancelButtonFalse();
                             if ((DialogResult)MessageBox.Show(MessageReq, Properties.Resources.Str_Msg7, MessageBoxButtons.OK, MessageBoxIcon.Warning) == DialogResult.OK) {
                                 MessageResultWaiting = 0;
                                 MessageReqExist = 0;
@@ -1317,6 +1318,7 @@ namespace STCFG
         private void buttonMonStart_Click(object sender, EventArgs e)
         {
             QueryState = QueryNo.qMonStart;
+            MonStopFlg = false;
             ComOpen();
             // Monitoring ends only through the stop flag, so its button is enabled only once
             // monitoring has started.
@@ -1333,6 +1335,7 @@ namespace STCFG
 
         private void buttonASStart_Click(object sender, EventArgs e) {
             QueryState = QueryNo.qASStart1;
+            ASCancelFlg = false;
             ComOpen();
             buttonASCancel.Enabled = true;
 
