@@ -24,7 +24,7 @@ namespace STCFG
 		{
 			if (form1.InvokeRequired)
 			{
-				Modbus.Callback1 callback = new Modbus.Callback1(textBox1_write);
+				Callback1 callback = new Callback1(textBox1_write);
 				if (form1.FormExist)
 				{
 					form1.Invoke(callback, new object[]
@@ -126,28 +126,18 @@ namespace STCFG
 
 		public void Response_Upload1()
 		{
-			int num = 0;
+			int type = 0;
 			// Register 0 is the model code and registers 1..3 are the version parts.
-			ushort code = (ushort)((int)form1.ReceiveData[3] << 8 | (int)form1.ReceiveData[4]);
-			ushort num2 = (ushort)((int)form1.ReceiveData[5] << 8 | (int)form1.ReceiveData[6]);
-			ushort num3 = (ushort)((int)form1.ReceiveData[7] << 8 | (int)form1.ReceiveData[8]);
-			ushort num4 = (ushort)((int)form1.ReceiveData[9] << 8 | (int)form1.ReceiveData[10]);
-			string text = this.GetSTType(code, ref num);
-			if (num < form1.TypeMax)
+			ushort code = (ushort)(form1.ReceiveData[3] << 8 | form1.ReceiveData[4]);
+			ushort major = (ushort)(form1.ReceiveData[5] << 8 | form1.ReceiveData[6]);
+			ushort minor = (ushort)(form1.ReceiveData[7] << 8 | form1.ReceiveData[8]);
+			ushort revision = (ushort)(form1.ReceiveData[9] << 8 | form1.ReceiveData[10]);
+			string text = this.GetSTType(code, ref type);
+			if (type < form1.TypeMax)
 			{
-				form1.dataGridView1[1, 0].Value = form1.ModelType[num].sModel;
+				form1.dataGridView1[1, 0].Value = form1.ModelType[type].sModel;
 			}
-			text = string.Concat(new string[]
-			{
-				text,
-				"  (V",
-				num2.ToString(),
-				".",
-				num3.ToString(),
-				".",
-				num4.ToString(),
-				")"
-			});
+			text += "  (V" + major + "." + minor + "." + revision + ")";
 			textBox1_write(text);
 			text = "";
 			// Registers 4..15 hold the tag, one character in the low byte of each. Register 4's
@@ -176,9 +166,8 @@ namespace STCFG
 			{
 				// iModAddr is one above the register address, so 121 maps to register 120 at bytes
 				// 3..4.
-				int num = (int)(form1.DevTable[0, i].iModAddr - 121) * 2;
-				short num2 = (short)((int)form1.ReceiveData[3 + num] << 8 | (int)form1.ReceiveData[4 + num]);
-				form1.set_ival_to_view1(i, num2);
+				int offset = (form1.DevTable[0, i].iModAddr - 121) * 2;
+				form1.set_ival_to_view1(i, (short)(form1.ReceiveData[3 + offset] << 8 | form1.ReceiveData[4 + offset]));
 			}
 		}
 
@@ -193,16 +182,16 @@ namespace STCFG
 		/// </summary>
 		public bool Response_Download1()
 		{
-			int num = 0;
-			ushort code = (ushort)((int)form1.ReceiveData[3] << 8 | (int)form1.ReceiveData[4]);
-			this.GetSTType(code, ref num);
-			if (num >= form1.TypeMax || (string)form1.dataGridView1[1, 0].Value != form1.ModelType[num].sModel)
+			int type = 0;
+			ushort code = (ushort)(form1.ReceiveData[3] << 8 | form1.ReceiveData[4]);
+			this.GetSTType(code, ref type);
+			if (type >= form1.TypeMax || (string)form1.dataGridView1[1, 0].Value != form1.ModelType[type].sModel)
 			{
 				form1.MessageReq = Resources.Str_Msg8;
 				form1.MessageReqExist = 1;
 				return false;
 			}
-			this.TypeIndex = num;
+			this.TypeIndex = type;
 			return true;
 		}
 
@@ -220,7 +209,7 @@ namespace STCFG
 		public bool Response_Download2()
 		{
 			// Register 90 must read exactly 1 before the sequence may continue.
-			if ((ushort)((int)form1.ReceiveData[3] << 8 | (int)form1.ReceiveData[4]) != 1)
+			if ((form1.ReceiveData[3] << 8 | form1.ReceiveData[4]) != 1)
 			{
 				form1.MessageReq = Resources.Str_Msg9;
 				form1.MessageReqExist = 1;
@@ -238,18 +227,18 @@ namespace STCFG
 			dat[4] = 0;
 			dat[5] = 1;
 			dat[6] = 2;
-			int num;
+			int value;
 			// The scale depends on motion kind. A dMax of 5 is sent as 500, a dMin of 5 as 50.
 			if (form1.ModelType[this.TypeIndex].iMotion == 0)
 			{
-				num = Convert.ToInt16(form1.DevTable[this.TypeIndex, 1].dMax) * 100;
+				value = Convert.ToInt16(form1.DevTable[this.TypeIndex, 1].dMax) * 100;
 			}
 			else
 			{
-				num = Convert.ToInt16(form1.DevTable[this.TypeIndex, 1].dMin) * 10;
+				value = Convert.ToInt16(form1.DevTable[this.TypeIndex, 1].dMin) * 10;
 			}
-			dat[7] = (byte)(num >> 8);
-			dat[8] = (byte)num;
+			dat[7] = (byte)(value >> 8);
+			dat[8] = (byte)value;
 			size = 9;
 		}
 
@@ -305,10 +294,10 @@ namespace STCFG
 			size = 55;
 			for (int i = 0; i < form1.ItemMax; i++)
 			{
-				int num = (int)(form1.DevTable[0, i].iModAddr - 121) * 2;
-				short num2 = (short)form1.get_ival_from_view1(i);
-				dat[7 + num] = (byte)(num2 >> 8);
-				dat[8 + num] = (byte)num2;
+				int offset = (form1.DevTable[0, i].iModAddr - 121) * 2;
+				short value = form1.get_ival_from_view1(i);
+				dat[7 + offset] = (byte)(value >> 8);
+				dat[8 + offset] = (byte)value;
 			}
 		}
 
@@ -340,10 +329,8 @@ namespace STCFG
 		{
 			// The sbyte cast sign-extends the high byte, so 0xFF9C reads -100 and shows -10.0.
 			// Register 17 is skipped.
-			double num = (double)((sbyte)form1.ReceiveData[3] << 8 | (int)form1.ReceiveData[4]);
-			form1.dataGridView2[1, 0].Value = num / 10.0;
-			num = (double)((sbyte)form1.ReceiveData[7] << 8 | (int)form1.ReceiveData[8]);
-			form1.dataGridView2[1, 1].Value = num / 10.0;
+			form1.dataGridView2[1, 0].Value = ((sbyte)form1.ReceiveData[3] << 8 | form1.ReceiveData[4]) / 10.0;
+			form1.dataGridView2[1, 1].Value = ((sbyte)form1.ReceiveData[7] << 8 | form1.ReceiveData[8]) / 10.0;
 		}
 
 		public void Command_ASStart1(ref byte[] dat, ref ushort size)
@@ -389,25 +376,20 @@ namespace STCFG
 		{
 			// 0 and any value other than 1 post a message and return true. 1 returns false with no
 			// message.
-			int num = (int)form1.ReceiveData[3] << 8 | (int)form1.ReceiveData[4];
-			bool result;
-			if (num == 0)
+			int status = form1.ReceiveData[3] << 8 | form1.ReceiveData[4];
+			if (status == 0)
 			{
 				form1.MessageReq = Resources.Str_Msg12 + Environment.NewLine + Resources.Str_Msg18;
 				form1.MessageReqExist = 2;
-				result = true;
+				return true;
 			}
-			else if (num != 1)
+			else if (status != 1)
 			{
 				form1.MessageReq = Resources.Str_Msg13 + Environment.NewLine + Resources.Str_Msg19;
 				form1.MessageReqExist = 3;
-				result = true;
+				return true;
 			}
-			else
-			{
-				result = false;
-			}
-			return result;
+			return false;
 		}
 
 		/// <summary>
@@ -448,15 +430,13 @@ namespace STCFG
 			{
 				// Each counter is two registers, low word first. Bytes 00 05 00 01 give
 				// 0x00010005.
-				ushort num = (ushort)((int)form1.ReceiveData[3 + i * 4] << 8 | (int)form1.ReceiveData[4 + i * 4]);
-				uint num2 = (uint)((uint)((uint)((int)form1.ReceiveData[5 + i * 4] << 8 | (int)form1.ReceiveData[6 + i * 4]) << 16) | (uint)num);
-				form1.DiagData1[i] = num2;
+				ushort low = (ushort)(form1.ReceiveData[3 + i * 4] << 8 | form1.ReceiveData[4 + i * 4]);
+				form1.DiagData1[i] = (uint)(form1.ReceiveData[5 + i * 4] << 8 | form1.ReceiveData[6 + i * 4]) << 16 | low;
 			}
 			for (int i = 0; i < 10; i++)
 			{
 				// Ten signed tenths follow the 28 counter bytes, starting at offset 31.
-				double num3 = (double)((sbyte)form1.ReceiveData[31 + i * 2] << 8 | (int)form1.ReceiveData[32 + i * 2]);
-				form1.DiagData2[i] = num3 / 10.0;
+				form1.DiagData2[i] = ((sbyte)form1.ReceiveData[31 + i * 2] << 8 | form1.ReceiveData[32 + i * 2]) / 10.0;
 			}
 		}
 
