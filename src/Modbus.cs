@@ -47,64 +47,64 @@ namespace STCFG
 		private string GetSTType(ushort code, ref int type)
 		{
 			string text;
-			if ((code & 61440) == 4096)
+			if ((code & 0xF000) == 0x1000)
 			{
-				type = (((code & 3840) == 256) ? 0 : 1);
+				type = (((code & 0x0F00) == 0x0100) ? 0 : 1);
 				text = "MSP10-";
 				text += ((type == 0) ? "1" : "2");
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 			}
-			else if ((code & 61440) == 8192)
+			else if ((code & 0xF000) == 0x2000)
 			{
-				type = (((code & 3840) == 256) ? 0 : 1);
+				type = (((code & 0x0F00) == 0x0100) ? 0 : 1);
 				text = "MRP10-1";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 2;
 			}
-			else if ((code & 61440) == 12288)
+			else if ((code & 0xF000) == 0x3000)
 			{
-				type = (((code & 3840) == 256) ? 0 : 1);
+				type = (((code & 0x0F00) == 0x0100) ? 0 : 1);
 				text = "PSP10-";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 3;
 			}
-			else if ((code & 61440) == 16384)
+			else if ((code & 0xF000) == 0x4000)
 			{
-				type = (((code & 3840) == 256) ? 0 : 1);
+				type = (((code & 0x0F00) == 0x0100) ? 0 : 1);
 				text = "PSP10-";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 4;
 			}
-			else if ((code & 61440) == 20480)
+			else if ((code & 0xF000) == 0x5000)
 			{
-				type = (((code & 3840) == 256) ? 0 : 1);
+				type = (((code & 0x0F00) == 0x0100) ? 0 : 1);
 				text = "PSP20-";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 5;
 			}
-			else if ((code & 61440) == 24576)
+			else if ((code & 0xF000) == 0x6000)
 			{
-				type = (((code & 3840) == 256) ? 0 : 1);
+				type = (((code & 0x0F00) == 0x0100) ? 0 : 1);
 				text = "PSP20-";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 6;
 			}
-			else if ((code & 61440) == 28672)
+			else if ((code & 0xF000) == 0x7000)
 			{
 				text = "PRP10-1";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 7;
 			}
-			else if ((code & 61440) == 32768)
+			else if ((code & 0xF000) == 0x8000)
 			{
 				text = "PRP11-1";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 8;
 			}
 			else
 			{
 				text = "Pxxxx-";
-				text += ((char)(code & 255)).ToString();
+				text += ((char)(code & 0xFF)).ToString();
 				type = 0;
 			}
 			return text;
@@ -304,7 +304,7 @@ namespace STCFG
 		public void Response_Download5()
 		{
 			// A set 0x80 bit in the function code marks a Modbus exception reply.
-			if ((form1.ReceiveData[1] & 128) != 0)
+			if ((form1.ReceiveData[1] & 0x80) != 0)
 			{
 				form1.MessageReq = Resources.Str_Msg11;
 				form1.MessageReqExist = 1;
