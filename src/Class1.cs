@@ -13,17 +13,17 @@ namespace STCFG
 		/// </summary>
 		public void GetCRC(byte[] data, UInt16 len, ref byte[] crc)
 		{
-			ushort num = 65535;
+			ushort value = 0xFFFF;
 			for (int i = 0; i < len; i++)
 			{
-				num ^= data[i];
+				value ^= data[i];
 				for (int j = 0; j < 8; j++)
 				{
-					num = (ushort)(((num & 1) != 0) ? (num >> 1 ^ 40961) : (num >> 1));
+					value = (ushort)(((value & 1) != 0) ? (value >> 1 ^ 0xA001) : (value >> 1));
 				}
 			}
-			crc[0] = (byte)num;
-			crc[1] = (byte)(num >> 8);
+			crc[0] = (byte)value;
+			crc[1] = (byte)(value >> 8);
 		}
 	}
 }
