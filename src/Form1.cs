@@ -1091,7 +1091,7 @@ namespace STCFG
                         else if (MessageReqExist == 2) {// Upload Changed
                             MessageResultWaiting = 1;
                             ASCancelButtonFalse();
-                            if ((DialogResult)MessageBox.Show(MessageReq, Properties.Resources.Str_Msg7, MessageBoxButtons.OK, MessageBoxIcon.Information) == DialogResult.OK) {
+                            if (MessageBox.Show(MessageReq, Properties.Resources.Str_Msg7, MessageBoxButtons.OK, MessageBoxIcon.Information) == DialogResult.OK) {
                                 MessageResultWaiting = 0;
                                 MessageReqExist = 0;
                                 // After the user confirms the change notice, the upload resumes at
@@ -1102,7 +1102,7 @@ namespace STCFG
                         else if (MessageReqExist == 3) { // AS Check Error
                             MessageResultWaiting = 1;
                             ASCancelButtonFalse();
-                            if ((DialogResult)MessageBox.Show(MessageReq, Properties.Resources.Str_Msg7, MessageBoxButtons.OK, MessageBoxIcon.Warning) == DialogResult.OK) {
+                            if (MessageBox.Show(MessageReq, Properties.Resources.Str_Msg7, MessageBoxButtons.OK, MessageBoxIcon.Warning) == DialogResult.OK) {
                                 MessageResultWaiting = 0;
                                 MessageReqExist = 0;
                                 // After an auto-setup check error is confirmed, a cancel query is
